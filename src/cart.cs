@@ -23,8 +23,7 @@ public class cart : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Clears stars and purchases and sets Model to 0; Start raises it back to 1 when the scene
-    /// next loads.
+    /// Clears stars and purchases and selects the free default model 1.
     /// </summary>
     public void reset()
     {
@@ -35,7 +34,7 @@ public class cart : MonoBehaviour {
         PlayerPrefs.SetString("rocket5", "bo");
         PlayerPrefs.SetString("rocket6", "bo");
         PlayerPrefs.SetString("rocket7", "bo");
-        PlayerPrefs.SetInt("Model", 0);
+        PlayerPrefs.SetInt("Model", 1);
 
 
     }

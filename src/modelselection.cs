@@ -8,7 +8,7 @@ public class modelselection : MonoBehaviour {
 	public GameObject[] models;
 	void Start () {
 		
-        // Relies on Model being 1 to 7; the value 0 written by cart.reset would give index -1.
+        // Relies on Model being 1 to 7.
         Instantiate(models[PlayerPrefs.GetInt("Model") - 1]);
         
 	}

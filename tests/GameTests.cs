@@ -114,6 +114,17 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ResetSelectsRocketOneForTheNextGame () {
+		PlayerPrefs.SetInt ("Model", 2);
+		PlayerPrefs.SetString ("rocket2", "bought");
+		Menu ();
+		Run ("press cart.reset");
+		Assert.True (Find ("check 1").activeSelf);
+		Run ("press MenuScript.loadGame", "wait 0.02");
+		Assert.Equal ("rocket 1(Clone)", Object.FindObjectOfType<PlayerController> ().name);
+	}
+
+	[Fact]
 	public void PlayOpensTheGamePausedWithTheChosenRocketAndATip () {
 		PlayerPrefs.SetInt ("Model", 3);
 		PlayerPrefs.SetString ("rocket3", "bought");
