@@ -41,7 +41,7 @@ public class playservices : MonoBehaviour {
 		{
 			// The score is reported before the leaderboard UI opens, so it can include the current
 			// high score.
-			Social.ReportScore (highscore, "YOUR_LEADERBOARD_ID", (bool success) => { 
+			Social.ReportScore (highscore, leaderboard, (bool success) => { 
 				if (success) {
 					status = "Signed In Successfuly";
 				} else {

@@ -260,6 +260,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void LeaderboardShowsTheStoredBest () {
+		PlayerPrefs.SetInt ("High", 600);
+		Menu ();
+		Run ("press playservices.ShowLeaderBoard");
+		Assert.Equal (1, Lines ("Leaderboard best-score-board: best 600"));
+	}
+
+	[Fact]
 	public void LinksOpenTheirAddresses () {
 		Menu ();
 		Run ("press MenuScript.fb", "press MenuScript.KT_apps");
