@@ -68,6 +68,9 @@ public static class Program {
 				player.plus2 = Engine.Prefab ("plus2");
 				models.models [i] = rocket;
 			}
+			var over = Add<GameOver> ("GameOver");
+			over.gameOverScreen = Hidden ("game over screen");
+			over.score = over.gameOverScreen.AddComponent<Text> ();
 			var block = Engine.Prefab ("Falling Block");
 			block.tag = "Falling Block";
 			block.AddComponent<Collider2D> ();

@@ -200,10 +200,11 @@ public class GameTests {
 		Assert.Single (Engine.scene, g => g.name == "plus2(Clone)");
 	}
 
-	void Hit () {
+	void Hit (string wait = "wait 0") {
 		Play ();
 		Run ("tap");
 		NoBlocks ();
+		Run (wait);
 		var block = Object.Instantiate (Find ("Spawner").GetComponent<Spawner> ().FallingBlockPrefab);
 		block.transform.position = Object.FindObjectOfType<PlayerController> ().transform.position;
 		Run ("wait 0.04");
@@ -225,6 +226,24 @@ public class GameTests {
 		Assert.Null (Object.FindObjectOfType<PlayerController> ());
 		Assert.Equal (0, Lines ("Vibrate") + Lines ("Sound:"));
 		Assert.Equal (1, Lines ("Phussss"));
+	}
+
+	[Fact]
+	public void GameOverKeepsTheBestShowsTheScoreAndAnAd () {
+		Hit ("wait 12");
+		Assert.True (Find ("game over screen").activeSelf);
+		Assert.Equal ("24", Text ("game over screen"));
+		Assert.Equal (1, Lines ("Ad: "));
+		Run ("escape", "wait 0.02");
+		Assert.Equal ("24", Text ("High"));
+	}
+
+	[Fact]
+	public void GameOverLeavesAHigherBest () {
+		PlayerPrefs.SetInt ("High", 100);
+		Hit ();
+		Assert.Equal ("0", Text ("game over screen"));
+		Assert.Equal (100, PlayerPrefs.GetInt ("High"));
 	}
 
 	[Fact]
