@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -100,6 +101,8 @@ public static class Program {
 
 	public static void Command (string line) {
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return;
 		try {
 			switch (words [0]) {
 			case "wait":
@@ -116,7 +119,7 @@ public static class Program {
 				return;
 			case "press": {
 				var (script, method) = Script (words [1]);
-				if (script.GetType ().GetMethod (method) == null)
+				if (script.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes) == null)
 					break;
 				Engine.Send (script, method);
 				Engine.Frame ();
