@@ -40,8 +40,10 @@ public class Admanager : MonoBehaviour
 	public void LoadBanner()
 	{
 		string adUnitId = bannerID;
-		// Each call builds a new banner at the top of the screen; the previous bannerView
-		// reference is replaced.
+		// Each call builds a new banner at the top of the screen; the previous banner is taken down
+		// first.
+		if (bannerView != null)
+			bannerView.Destroy();
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 		bannerView.LoadAd(CreateAdRequest());
 
@@ -60,6 +62,8 @@ public class Admanager : MonoBehaviour
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
+            // An interstitial shows only once, so the next one is requested now.
+            LoadVideo();
         }
 	}
 

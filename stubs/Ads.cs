@@ -33,6 +33,7 @@ namespace GoogleMobileAds.Api {
 		}
 
 		public void LoadAd (AdRequest request) => Console.WriteLine ($"Ad: banner {id} shows at the {position}");
+		public void Destroy () => Console.WriteLine ($"Banner {id} is taken down");
 	}
 
 	public class InterstitialAd {
@@ -42,6 +43,10 @@ namespace GoogleMobileAds.Api {
 		public InterstitialAd (string adUnitId) { id = adUnitId; }
 		public void LoadAd (AdRequest request) => loaded = true;
 		public bool IsLoaded () => loaded;
-		public void Show () => Console.WriteLine ($"Ad: interstitial {id} shows");
+		/// <summary>An interstitial shows once; it must be loaded again before it can show again.</summary>
+		public void Show () {
+			loaded = false;
+			Console.WriteLine ($"Ad: interstitial {id} shows");
+		}
 	}
 }

@@ -262,9 +262,12 @@ public class GameTests {
 		Play ();
 		Run ("press Admanager.AdCallingFuntion");
 		Assert.Equal (1, Lines ("Ad: "));
+		for (int i = 1; i < 60; i++)
+			Run ("press Admanager.AdCallingFuntion");
+		Assert.Equal (60, Lines ("Ad: "));
 		PlayerPrefs.SetInt ("noads", 1);
 		Run ("press Admanager.AdCallingFuntion");
-		Assert.Equal (1, Lines ("Ad: "));
+		Assert.Equal (60, Lines ("Ad: "));
 		Assert.Equal (1, Lines ("NO ADS"));
 	}
 
