@@ -39,20 +39,18 @@ public class Admanager : MonoBehaviour
 		
 	public void LoadBanner()
 	{
-		string adUnitId = bannerID;
 		// Each call builds a new banner at the top of the screen; the previous banner is taken down
 		// first.
 		if (bannerView != null)
 			bannerView.Destroy();
-		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
+		bannerView = new BannerView(bannerID, AdSize.SmartBanner, AdPosition.Top);
 		bannerView.LoadAd(CreateAdRequest());
 
     }
 
     public void LoadVideo()
     {
-        string adUnitId = VideoId;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(VideoId);
         interstitial.LoadAd(CreateAdRequest());
     }
 

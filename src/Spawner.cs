@@ -54,7 +54,7 @@ public class Spawner : MonoBehaviour {
 			// outside it.
 			Vector2 spawnPosition = new Vector2 (UnityEngine.Random.Range(-screenHalfSizeWorldUnit.x,screenHalfSizeWorldUnit.x),screenHalfSizeWorldUnit.y+SpawnSize);
 
-			GameObject spawnedgameobject=(GameObject)Instantiate (FallingBlockPrefab, spawnPosition, Quaternion.Euler (Vector3.forward * SpawnAngle));
+			GameObject spawnedgameobject=Instantiate (FallingBlockPrefab, spawnPosition, Quaternion.Euler (Vector3.forward * SpawnAngle));
 			spawnedgameobject.transform.localScale = Vector2.one * SpawnSize;
 		}
 

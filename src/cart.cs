@@ -9,7 +9,6 @@ public class cart : MonoBehaviour {
 
    public GameObject[] check;
    public Text star;
-   int newstar;
 	// Use this for initialization
 	void Start () {
    
@@ -69,10 +68,8 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket2", "bought");
             PlayerPrefs.SetInt("Model", 2);
             Debug.Log("bought");
-        newstar = PlayerPrefs.GetInt("star");
             // Price of model 2 is 150 stars; models 3 to 7 cost 250, 300, 500, 775 and 1000.
-            newstar = newstar - 150;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 150);
             print(PlayerPrefs.GetInt("star"));
         }
         if (PlayerPrefs.GetString("rocket2") == "bought")
@@ -88,9 +85,7 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket3", "bought");
             PlayerPrefs.SetInt("Model", 3);
             Debug.Log("bought model 3");
-            newstar = PlayerPrefs.GetInt("star");
-            newstar = newstar - 250;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 250);
             print(PlayerPrefs.GetInt("star"));
         }
         if (PlayerPrefs.GetString("rocket3") == "bought")
@@ -106,9 +101,7 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket4", "bought");
             PlayerPrefs.SetInt("Model", 4);
             Debug.Log("bought model 4");
-            newstar = PlayerPrefs.GetInt("star");
-            newstar = newstar - 300;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 300);
 
         }
         if (PlayerPrefs.GetString("rocket4") == "bought")
@@ -124,9 +117,7 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket5", "bought");
             PlayerPrefs.SetInt("Model", 5);
             Debug.Log("bought model 5");
-            newstar = PlayerPrefs.GetInt("star");
-            newstar = newstar - 500;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 500);
         }
         if (PlayerPrefs.GetString("rocket5") == "bought")
         {
@@ -141,9 +132,7 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket6", "bought");
             PlayerPrefs.SetInt("Model", 6);
             Debug.Log("bought model 6");
-            newstar = PlayerPrefs.GetInt("star");
-            newstar = newstar - 775;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 775);
         }
         if (PlayerPrefs.GetString("rocket6") == "bought")
         {
@@ -158,9 +147,7 @@ public class cart : MonoBehaviour {
             PlayerPrefs.SetString("rocket7", "bought");
             PlayerPrefs.SetInt("Model", 7);
             Debug.Log("bought model 7");
-            newstar = PlayerPrefs.GetInt("star");
-            newstar = newstar - 1000;
-            PlayerPrefs.SetInt("star", newstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star") - 1000);
         }
         if (PlayerPrefs.GetString("rocket7") == "bought")
         {
