@@ -16,10 +16,10 @@ public class PlayerController : MonoBehaviour {
 	int star;
 	float speed;
 	float volum;
-	int t;
+	int seconds;
 	int counter = 1;
-	bool check = true;
-	bool tcheck = true;
+	bool recordPending = true;
+	bool rewardArmed = true;
 
 	// Use this for initialization
 	void Start () {
@@ -41,7 +41,7 @@ public class PlayerController : MonoBehaviour {
 
 		// Whole seconds since level load; HighScoreAnimation uses it for the ten-second star
 		// reward.
-		t = Convert.ToInt32 (Mathf.Round (Time.timeSinceLevelLoad));
+		seconds = Convert.ToInt32 (Mathf.Round (Time.timeSinceLevelLoad));
 		HighScoreAnimation ();
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SceneManager.LoadScene (1);
@@ -79,29 +79,29 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void HighScoreAnimation() {
-		// tcheck lets the reward fire once per tenth second: at t = 10, 20, ... the player gets 2
-		// stars, and tcheck is re-armed on the next non-multiple.
-		if (t % 10 ==0   && t>0 && tcheck) {
+		// rewardArmed lets the reward fire once per tenth second: at 10, 20, ... seconds the player
+		// gets 2 stars, and rewardArmed is set again on the next non-multiple.
+		if (seconds % 10 ==0   && seconds>0 && rewardArmed) {
             counter++;
             Instantiate (plus2);
-			tcheck = false;
+			rewardArmed = false;
             star += 2;
             PlayerPrefs.SetInt("star", star);
             PlayerPrefs.SetInt ("Count", counter);
 		}
-		if (t % 10 != 0) {
-            tcheck = true;
+		if (seconds % 10 != 0) {
+            rewardArmed = true;
 		}
 		// Fires once per run when the elapsed seconds exceed High divided by Count and that
 		// quotient is above 10; e.g. High 300 and Count 3 give 100.
-		if (check && Mathf.RoundToInt(Time.timeSinceLevelLoad) > (PlayerPrefs.GetInt ("High") /PlayerPrefs.GetInt ("Count")) && (PlayerPrefs.GetInt ("High")/ PlayerPrefs.GetInt ("Count")) > 10) { 
+		if (recordPending && Mathf.RoundToInt(Time.timeSinceLevelLoad) > (PlayerPrefs.GetInt ("High") /PlayerPrefs.GetInt ("Count")) && (PlayerPrefs.GetInt ("High")/ PlayerPrefs.GetInt ("Count")) > 10) { 
 			if (PlayerPrefs.GetInt ("boom") == 1) {
                 AudioSource.PlayClipAtPoint(record, text.transform.position);
             }
 				
 			Instantiate (partical);
 			Instantiate (text);
-			check = false;
+			recordPending = false;
 		}
         
 

@@ -11,9 +11,9 @@ public class Spawner : MonoBehaviour {
 	public Text tips;
 	public GameObject tap;
 	Vector2 screenHalfSizeWorldUnit;
-	string s1 = "Change player sensitivity through settings.";
-	string s2 = "To avoid ads buy pro version through store.";
-	string s3= "Unlock rocket models to earn achivement";
+	string tip1 = "Change player sensitivity through settings.";
+	string tip2 = "To avoid ads buy pro version through store.";
+	string tip3= "Unlock rocket models to earn achivement";
 
     void Start () {
 		// The game starts paused; the first tap sets the time scale back to 1.
@@ -24,13 +24,13 @@ public class Spawner : MonoBehaviour {
 
 		switch (tip) {
 		case 1:
-			tips.text = s1;
+			tips.text = tip1;
 			break;
 		case 2:
-			tips.text = s2;
+			tips.text = tip2;
 			break;
 		case 3:
-			tips.text = s3;
+			tips.text = tip3;
 			break;
 		}
 	

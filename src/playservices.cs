@@ -10,14 +10,14 @@ public class playservices : MonoBehaviour {
 	string status="Authenticating...";
 	int highscore;
 	public string leaderboard;
-	bool check=true;
+	bool signInPending=true;
 	// Use this for initialization
 	void Start () {
 		// The high score is read once at start, so later changes are not reported until the scene
 		// reloads.
 		highscore = PlayerPrefs.GetInt ("High");
 
-		if (check) {
+		if (signInPending) {
 			PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
 			PlayGamesPlatform.DebugLogEnabled = true;
 			PlayGamesPlatform.InitializeInstance (config);
@@ -31,7 +31,7 @@ public class playservices : MonoBehaviour {
 					status = "Failed To Sign In";
 				}
 			});
-			check = false;
+			signInPending = false;
 		}
 	}
 
